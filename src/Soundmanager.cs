@@ -97,7 +97,7 @@ public class Soundmanager : MonoBehaviour
 		if(levelpass<=30)
 		{
 			
-			if(levelpass<10||levelpass>10&&levelpass<20)
+			if(levelpass<10||levelpass>10&&levelpass%10>0)
 			{
 				SetSoundBạkgroud("backgrod");
 				

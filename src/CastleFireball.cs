@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Castle fireball hazard; ShowObject wakes it and shows its particles.
+/// </summary>
+public class CastleFireball : MonoBehaviour
+{
+	public GameObject patical;
+	public void ShowPatical()
+	{
+		patical.SetActive(true);
+	}
+}

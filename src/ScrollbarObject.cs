@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Woken by ShowObject (enabled); nothing else of it is called.
+/// </summary>
+public class ScrollbarObject : MonoBehaviour {
+}
