@@ -243,8 +243,9 @@ namespace UnityEngine
 
 		internal bool Crosses(Vector2 start, Vector2 end)
 		{
+			Vector2 c = centre;
 			float enter = 0, leave = 1;
-			return Slab(start.x, end.x, centre.x, size.x, ref enter, ref leave) && Slab(start.y, end.y, centre.y, size.y, ref enter, ref leave);
+			return Slab(start.x, end.x, c.x, size.x, ref enter, ref leave) && Slab(start.y, end.y, c.y, size.y, ref enter, ref leave);
 		}
 
 		// Narrows the part of the segment that lies within the box along one axis.
@@ -376,7 +377,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void LoadLevel(string name)
 		{
-			foreach (GameObject go in Engine.objects.ToArray()) if (!go.kept) Object.Destroy(go);
+			foreach (GameObject go in Engine.objects.ToArray()) if (go.transform.parent == null && !go.dontDestroy) Object.Destroy(go);
 			loadedLevelName = name;
 		}
 
