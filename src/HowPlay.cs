@@ -117,7 +117,7 @@ public class HowPlay : MonoBehaviour
 	public void ExitItro()
 	{
 		Time.timeScale=1;
-		StopCoroutine(DelayHowPlay(string.Empty));
+		StopAllCoroutines();
 		
 		panelHowToplay.SetActive(false);
 		

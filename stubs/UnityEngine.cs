@@ -152,9 +152,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void StopCoroutine(IEnumerator routine)
+		public void StopAllCoroutines()
 		{
-			foreach (Coroutine c in Engine.coroutines) if (c.routine == routine) c.done = true;
+			foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true;
 		}
 	}
 
