@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Level
 {
 	public GameObject player, trigger, tile, bug, snail, fireball, emptyblock, fullblock;
-	public Cmh cmh;
+	public ScreenshotTaker screenshotTaker;
 
 	public static Level Build()
 	{
@@ -91,9 +91,9 @@ public class Level
 		level.fullblock.AddComponent<Animator>();
 		level.fullblock.AddComponent<ItemBlock>().haveitem = true;
 
-		level.cmh = Make("Cmh", 0, 0).AddComponent<Cmh>();
-		level.cmh.snap = true;
-		level.cmh.folder = Path.Combine(AppContext.BaseDirectory, "ScreenshotFolder");
+		level.screenshotTaker = Make("ScreenshotTaker", 0, 0).AddComponent<ScreenshotTaker>();
+		level.screenshotTaker.snap = true;
+		level.screenshotTaker.folder = Path.Combine(AppContext.BaseDirectory, "ScreenshotFolder");
 		return level;
 	}
 

@@ -21,5 +21,5 @@ Console.WriteLine("ShowObject: " + string.Join(", ", sleepers.Select(b => b.name
 Console.WriteLine("music playing: " + string.Join(", ", Soundmanager.instance.audibg.Where(a => a.isPlaying).Select(a => a.name)));
 UnityAds.instance.clicadd();
 Console.WriteLine("revive button: diead " + Uimanager.instance.GetComponent<Animator>().GetInteger("diead") + ", player active " + level.player.activeSelf + ", may jump " + PlayerMoving.instance._alowjump);
-string[] shots = Directory.GetFiles(level.cmh.folder).Where(f => File.GetLastWriteTimeUtc(f) >= start).OrderBy(f => f).ToArray();
-Console.WriteLine("screenshots: " + shots.Length + " in " + level.cmh.folder + ", last " + Path.GetFileName(shots.LastOrDefault()));
+string[] shots = Directory.GetFiles(level.screenshotTaker.folder).Where(f => File.GetLastWriteTimeUtc(f) >= start).OrderBy(f => f).ToArray();
+Console.WriteLine("screenshots: " + shots.Length + " in " + level.screenshotTaker.folder + ", last " + Path.GetFileName(shots.LastOrDefault()));

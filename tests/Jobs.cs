@@ -270,21 +270,21 @@ public class Jobs
 
 	static string[] Shots(Level level, bool snap)
 	{
-		level.cmh.snap = snap;
-		foreach (string f in Directory.GetFiles(level.cmh.folder)) File.Delete(f);
+		level.screenshotTaker.snap = snap;
+		foreach (string f in Directory.GetFiles(level.screenshotTaker.folder)) File.Delete(f);
 		Run(2, 0.5f);
-		return Directory.GetFiles(level.cmh.folder).Select(Path.GetFileName).ToArray();
+		return Directory.GetFiles(level.screenshotTaker.folder).Select(Path.GetFileName).ToArray();
 	}
 
 	[Fact]
-	public void Cmh_saves_a_shot_named_by_frame_every_two_seconds()
+	public void ScreenshotTaker_saves_a_shot_named_by_frame_every_two_seconds()
 	{
 		string[] shots = Shots(Start(), true);
 		Assert.Equal(new[] { Time.frameCount.ToString("D4") + " shot.png" }, shots);
 	}
 
 	[Fact]
-	public void Cmh_saves_nothing_with_snap_off()
+	public void ScreenshotTaker_saves_nothing_with_snap_off()
 	{
 		Assert.Empty(Shots(Start(), false));
 	}

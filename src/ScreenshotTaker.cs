@@ -5,7 +5,7 @@ using UnityEngine;
 /// While snap is set, saves a screenshot into folder every 2 seconds, named by frame number padded
 /// to four digits.
 /// </summary>
-public class Cmh : MonoBehaviour {
+public class ScreenshotTaker : MonoBehaviour {
     public bool snap;
     private float timecheck=0;
 
