@@ -82,8 +82,8 @@ public class Level
 		level.fireball = Thing("fireball", "chong", 5, 0);
 		CastleFireball fireball = level.fireball.AddComponent<CastleFireball>();
 		fireball.enabled = false;
-		fireball.patical = Make("patical", 0, 0, level.fireball.transform);
-		fireball.patical.SetActive(false);
+		fireball.particle = Make("particle", 0, 0, level.fireball.transform);
+		fireball.particle.SetActive(false);
 		level.emptyblock = Thing("itemblock", "itemblock", 3, 2);
 		level.emptyblock.AddComponent<Animator>();
 		level.emptyblock.AddComponent<ItemBlock>();

@@ -5,9 +5,9 @@ using UnityEngine;
 /// </summary>
 public class CastleFireball : MonoBehaviour
 {
-	public GameObject patical;
-	public void ShowPatical()
+	public GameObject particle;
+	public void ShowParticle()
 	{
-		patical.SetActive(true);
+		particle.SetActive(true);
 	}
 }

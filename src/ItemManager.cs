@@ -17,7 +17,7 @@ public class ItemManager : MonoBehaviour
 	{
 		GetItem(itemnam,position);
 	}
-	public void GetitemNẻverdie(Vector3 position)
+	public void GetitemNeverdie(Vector3 position)
 	{
 		GetItem(itemneverdie,position);
 	}

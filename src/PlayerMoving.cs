@@ -17,7 +17,7 @@ public class PlayerMoving : MonoBehaviour
 	/// <summary>
 	/// Revives the player after the rewarded ad: active again, at rest, allowed to jump.
 	/// </summary>
-	public void PlayOnWhachADS()
+	public void PlayOnWatchADS()
 	{
 		gameObject.SetActive(true);
 		rb2d.velocity=new Vector2(0,0);

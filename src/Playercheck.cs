@@ -11,7 +11,7 @@ public class Playercheck : MonoBehaviour
 	public static Playercheck instance;
 	public GameObject showsmokejump;
 	public GameObject sprite1,sprite2;
-	private Vector2 lastranformsprite1,lastranformsprite2;
+	private Vector2 lasttransformsprite1,lasttransformsprite2;
 	private List<GameObject> smoke=new List<GameObject>();
 	private int smokeposition;
 	public bool Checkhaveenamy;
@@ -33,17 +33,17 @@ public class Playercheck : MonoBehaviour
 	/// Restores the two sprites to their Start positions so a revive after a rewarded ad starts
 	/// from the original pose.
 	/// </summary>
-	public void BackMainTranformOnClicADS()
+	public void BackMainTransformOnClicADS()
 	{
-		sprite1.transform.localPosition=lastranformsprite1;
-		sprite2.transform.localPosition=lastranformsprite2;
+		sprite1.transform.localPosition=lasttransformsprite1;
+		sprite2.transform.localPosition=lasttransformsprite2;
 	}
 
 	void Start () 
 	
 	{
-		lastranformsprite1=sprite1.transform.localPosition;
-		lastranformsprite2=sprite2.transform.localPosition;
+		lasttransformsprite1=sprite1.transform.localPosition;
+		lasttransformsprite2=sprite2.transform.localPosition;
 		checkjump=false;
 		checkupblock=false;
 		smokeposition=0;
@@ -138,7 +138,7 @@ public class Playercheck : MonoBehaviour
 			
 			if(block.gameObject.tag=="getneverdie")
 			{
-				ItemManager.Instance.GetitemNẻverdie(new Vector3 (block.transform.position.x, block.transform.position.y+0.25f,block.transform.position.z));
+				ItemManager.Instance.GetitemNeverdie(new Vector3 (block.transform.position.x, block.transform.position.y+0.25f,block.transform.position.z));
 			}
 			
 

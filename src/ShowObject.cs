@@ -154,7 +154,7 @@ public class ShowObject : MonoBehaviour
 			if(collision.gameObject.GetComponent<CastleFireball>())
 			{
 				collision.gameObject.GetComponent<CastleFireball>().enabled=true;
-				collision.gameObject.GetComponent<CastleFireball>().ShowPatical();
+				collision.gameObject.GetComponent<CastleFireball>().ShowParticle();
 			}
 			break;
 		case "cannon":

@@ -36,7 +36,7 @@ public class Soundmanager : MonoBehaviour
 		SetMap(ismaplock);
 		if(Application.loadedLevelName=="Main")
 		{
-			SetSoundBạkgroud("backgrod");
+			SetSoundBackground("backgrod");
 			
 		}
 		
@@ -90,27 +90,27 @@ public class Soundmanager : MonoBehaviour
 	/// </summary>
 	public void Loadingleveagain()
 	{
-		string headwordlevel=	Application.loadedLevelName;
+		string levelname=	Application.loadedLevelName;
 			
-		string lastwordlevel=headwordlevel.Substring(2);
-		int levelpass=	int.Parse(lastwordlevel);
+		string levelnumber=levelname.Substring(2);
+		int levelpass=	int.Parse(levelnumber);
 		if(levelpass<=30)
 		{
 			
 			if(levelpass<10||levelpass>10&&levelpass%10>0)
 			{
-				SetSoundBạkgroud("backgrod");
+				SetSoundBackground("backgrod");
 				
 			}
 			else
 				if(levelpass==10||levelpass==20||levelpass==30)
 			{
-				SetSoundBạkgroud("castle_music");
+				SetSoundBackground("castle_music");
 			}
 		}
 	
 	}
-	public void SetSoundBạkgroud(string namesound)
+	public void SetSoundBackground(string namesound)
 	{
 		for(int i=0;i<audibg.Count;i++)
 		{
@@ -144,23 +144,23 @@ public class Soundmanager : MonoBehaviour
 			audibg[i].volume=PlayerPrefs.GetFloat("sfx");
 		}
 	}
-	public void SetdataSoundsfx(Slider getvavue)
+	public void SetdataSoundsfx(Slider slider)
 	{
 		for(int i=0;i<audibg.Count;i++)
 		{
-			audibg[i].volume=getvavue.value;
+			audibg[i].volume=slider.value;
 		}
-		PlayerPrefs.SetFloat("sfx",getvavue.value);
+		PlayerPrefs.SetFloat("sfx",slider.value);
 		PlayerPrefs.Save();
 		
 	}
-	public void SetdataSoundmfx(Slider getvavue)
+	public void SetdataSoundmfx(Slider slider)
 	{
 		for(int i=0; i<audi.Count;i++)
 		{
-			audi[i].volume=getvavue.value;
+			audi[i].volume=slider.value;
 		}
-		PlayerPrefs.SetFloat("mfx",getvavue.value);
+		PlayerPrefs.SetFloat("mfx",slider.value);
 		PlayerPrefs.Save();
 		
 	}

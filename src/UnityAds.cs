@@ -48,7 +48,7 @@ public class UnityAds : MonoBehaviour {
 		{
 			ShowOptions show= new ShowOptions
 			{
-				resultCallback= HandleShowResuld,
+				resultCallback= HandleShowResult,
 				
 			};
 			Advertisement.Show(null,show);
@@ -70,7 +70,7 @@ public class UnityAds : MonoBehaviour {
 		{
 			ShowOptions show= new ShowOptions
 			{
-				resultCallback= HandleShowResuldadmod
+				resultCallback= HandleShowResultAdmod
 				
 			};
 			Advertisement.Show(null,show);
@@ -81,7 +81,7 @@ public class UnityAds : MonoBehaviour {
 			LoadADS();
 		}
 	}
-	void HandleShowResuld( ShowResult obj)
+	void HandleShowResult( ShowResult obj)
 	{
 		switch (obj)
 		{
@@ -93,20 +93,20 @@ public class UnityAds : MonoBehaviour {
 		case ShowResult.Finished:
 			{
 				Uimanager.instance.GetComponent<Animator>().SetInteger("diead",2);
-				PlayerMoving.instance.PlayOnWhachADS();
-				Playercheck.instance.BackMainTranformOnClicADS();
+				PlayerMoving.instance.PlayOnWatchADS();
+				Playercheck.instance.BackMainTransformOnClicADS();
 				break;
 			}
 		case ShowResult.Skipped:
 			{
 				Uimanager.instance.GetComponent<Animator>().SetInteger("diead",2);
-				PlayerMoving.instance.PlayOnWhachADS();
-				Playercheck.instance.BackMainTranformOnClicADS();
+				PlayerMoving.instance.PlayOnWatchADS();
+				Playercheck.instance.BackMainTransformOnClicADS();
 				break;
 			}
 		}
 	}
-	void HandleShowResuldadmod( ShowResult obj)
+	void HandleShowResultAdmod( ShowResult obj)
 	{
 		switch (obj)
 		{

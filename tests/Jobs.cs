@@ -167,7 +167,7 @@ public class Jobs
 		Assert.True(bug.enabled && level.bug.GetComponent<Rigidbody2D>().freezeRotation);
 		Assert.True(level.snail.GetComponent<SnailEnamy>().enabled && level.snail.GetComponent<Animator>().enabled);
 		Assert.Equal(2, level.snail.GetComponent<Rigidbody2D>().gravityScale);
-		Assert.True(fireball.enabled && fireball.patical.activeSelf);
+		Assert.True(fireball.enabled && fireball.particle.activeSelf);
 		Assert.False(level.emptyblock.GetComponent<Animator>().enabled);
 		bug.enabled = false;
 		Run(3);
