@@ -79,7 +79,7 @@ public class HowPlay : MonoBehaviour
 				{
 					t.gameObject.SetActive(true);
 					 texDelay=t.GetChild(1).GetComponent<Text>();
-					 txt=texDelay.GetComponent<Text>().text;
+					 txt=texDelay.text;
 					texDelay.text=string.Empty;
 				}
 				else

@@ -32,7 +32,6 @@ public class ShowObject : MonoBehaviour
 		GetComponent<BoxCollider2D>().size=new Vector2 (8.89f,10f);
 
 	}
-	static Dictionary<string,int> dc,dd,de;
 	void OnTriggerEnter2D(Collider2D collision)
 	{
 		switch (collision.gameObject.tag )

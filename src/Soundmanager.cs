@@ -20,7 +20,7 @@ public class Soundmanager : MonoBehaviour
 			PlayerPrefs.Save();
 		}
 		// "mapface" is 1 for on and 2 for off; it defaults to 1 on first run.
-		ismaplock=PlayerPrefs.GetInt("mapface")==1?true:false;
+		ismaplock=PlayerPrefs.GetInt("mapface")==1;
 		instance=this;
 		DontDestroyOnLoad(gameObject);
 		if(!PlayerPrefs.HasKey("sfx"))
