@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 /// <summary>
 /// Trigger volume that wakes enemies, item blocks and moving hazards as they enter it.
 /// </summary>
